@@ -13,42 +13,67 @@ public class SceneFadeInOut : MonoBehaviour
 
 	void Awake ()
 	{
+		if (ComecaPreto) {
+			guiTexture.color = Color.black;
+			sceneStarting = true;
+		} else {
+			guiTexture.color = Color.clear;
+			guiTexture.enabled = false;
+		}
 	}
 
 	void Update ()
 	{
+		if (sceneStarting || SceneClearing)
+			StartScene();
+		if (SceneBlacking)
+			FadeToBlackQ();
 	}
 
 	void FadeToClear ()
 	{
+		guiTexture.color = Color.Lerp(guiTexture.color, Color.clear, fadeSpeed * Time.deltaTime);
 	}
 
 	void FadeToBlack ()
 	{
+		guiTexture.color = Color.Lerp(guiTexture.color, Color.black, fadeSpeed * Time.deltaTime);
 	}
 
 	void FadeToBlackQ ()
 	{
+		guiTexture.color = Color.Lerp(guiTexture.color, Color.black, 2 * fadeSpeed * Time.deltaTime);
 	}
 	
 	
 	void StartScene ()
 	{
-
+		FadeToClear();
+		if (guiTexture.color.a <= 0.05f) {
+			guiTexture.color = Color.clear;
+			guiTexture.enabled = false;
+			sceneStarting = SceneClearing = false;
+		}
 	}
 	/// <summary>
 	/// Returns at once; the one-second wait runs as a coroutine on this behaviour and stops if its
 	/// GameObject is deactivated or destroyed.
 	/// </summary>
 	public void GolDaAlemanha()	{
+		SceneBlacking = true;
+		guiTexture.enabled = true;
 		StartCoroutine(RestartBola(1.0F));
 	}
 	IEnumerator RestartBola(float waitTime) {
      yield return new WaitForSeconds(waitTime);
+		SceneBlacking = false;
+		SceneClearing = true;
 }
 
 	public void EndScene ()
 	{
+		guiTexture.enabled = true;
+		FadeToBlack();
 	}
 
 	public void StartJogo() {
