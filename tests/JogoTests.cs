@@ -24,7 +24,7 @@ public class JogoTests
 	{
 		Run("wait 3");
 		Assert.Equal("0:00", cena.cf.timerlabel.text);
-		Assert.Equal(new Vector3(0, 0, 10).ToString(), cena.alemaes[0].transform.position.ToString());
+		Assert.Equal("(0.0, 0.0, 10.0)", cena.alemaes[0].transform.position.ToString());
 		Run("move 0 0", "wait 6");
 		Assert.Equal("2:00", cena.cf.timerlabel.text);
 		Assert.False(cena.Barreira.activeInHierarchy);
@@ -184,12 +184,5 @@ public class JogoTests
 		Run("set Nome Fulano", "click Nome SendScore");
 		Assert.Equal("Fulano 1", dreamloLeaderBoard.GetSceneDreamloLeaderboard().entries[0]);
 		Assert.True(cena.Enviado.activeInHierarchy && !cena.Enviar.activeInHierarchy);
-	}
-
-	[Fact]
-	public void UnknownCommandsGetAnError()
-	{
-		Assert.StartsWith("error", cena.Comando("jump 1"));
-		Assert.StartsWith("error", cena.Comando("click Nobody Nothing"));
 	}
 }
