@@ -53,7 +53,12 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal int state;	// 0 new, 1 awake, 2 started
-		public void StartCoroutine(IEnumerator routine) { Host.Step(new Host.Coroutine { owner = this, routine = routine }); }
+		public void StartCoroutine(IEnumerator routine)
+		{
+			var c = new Host.Coroutine { owner = this, routine = routine };
+			Host.coroutines.Add(c);
+			Host.Step(c);
+		}
 		public void StartCoroutine(string method) { StartCoroutine((IEnumerator)GetType().GetMethod(method, Host.Any).Invoke(this, null)); }
 	}
 
@@ -203,7 +208,7 @@ namespace UnityEngine
 	{
 		internal const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		public static List<GameObject> objects = new List<GameObject>();
-		static List<Coroutine> coroutines = new List<Coroutine>();
+		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static int frame;
 
@@ -251,7 +256,6 @@ namespace UnityEngine
 		// Runs a coroutine to its next yield: 0 or null waits a frame, WaitForSeconds waits on scaled time.
 		internal static void Step(Coroutine c)
 		{
-			if (!coroutines.Contains(c)) coroutines.Add(c);
 			if (!c.routine.MoveNext()) { coroutines.Remove(c); return; }
 			c.frame = frame;
 			c.until = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
