@@ -204,10 +204,8 @@ public class AlemaoAI : MonoBehaviour
 				ViraBoleiro();
 				Debug.Log("TesteAlemao"+transform.rotation.y);
 				
-				// rotation.y is the quaternion component, not an angle. For a pure yaw of θ it
-				// equals sin(θ/2), so -90° gives about -0.71, which takes the pass-back branch
-				// instead of a shot.
-				if ((transform.rotation.y > -.9) && (transform.rotation.y < -.1)) {
+				// Facing away from Brazil's goal, he puts the ball behind him; else he shoots.
+				if (Vector3.Dot(transform.forward, GolDoBrasil.transform.position - transform.position) < 0) {
 					
 					BolaPG.PassaPraTras(AtrasJogador);
 				} else 
@@ -238,7 +236,7 @@ public class AlemaoAI : MonoBehaviour
       {
 
 				
-				if ((transform.rotation.y > -.9) && (transform.rotation.y < -.1)) {
+				if (Vector3.Dot(transform.forward, GolDoBrasil.transform.position - transform.position) < 0) {
 					
 					BolaPG.PassaPraTras(AtrasJogador);
 				} else 

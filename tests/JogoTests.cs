@@ -41,7 +41,7 @@ public class JogoTests
 		Assert.True(v.y > 10 && v.z < 0 && v.x == 0);
 		// Facing away from Brazil's goal, the German puts the ball behind him and becomes the one holder.
 		AlemaoAI outro = cena.alemaes[2];
-		outro.transform.rotation = Quaternion.LookRotation(new Vector3(-1, 0, 0));
+		outro.transform.rotation = Quaternion.LookRotation(new Vector3(0, 0, 1));
 		cena.Bola.transform.position = outro.attackBounds.transform.position;
 		Run("wait 0.1");
 		Assert.True(outro.boleiro && !cena.alemaes[0].boleiro);

@@ -80,6 +80,7 @@ namespace UnityEngine
 			get { return p ? p.rotation * localRotation : localRotation; }
 			set { localRotation = p ? Quaternion.Inverse(p.rotation) * value : value; }
 		}
+		public Vector3 forward => rotation * new Vector3(0, 0, 1);
 		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
 		public void LookAt(Vector3 point) { rotation = Quaternion.LookRotation(point - position); }
 	}
@@ -96,6 +97,7 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator /(Vector3 a, float d) => a * (1 / d);
+		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
