@@ -2,21 +2,17 @@ using UnityEngine;
 
 public class SelectQuality : MonoBehaviour
 {
-    public SelectQuality()
-    {
-    }
-
     private void Start()
     {
-        this.uipl = base.GetComponent<UIPopupList>();
+        this.uipl = GetComponent<UIPopupList>();
         // An unsaved key reads as 0, selecting the fixed joystick; other values leave the popup as
         // it is.
-        int @int = PlayerPrefs.GetInt("Quality");
-        if (@int == 0)
+        int quality = PlayerPrefs.GetInt("Quality");
+        if (quality == 0)
         {
             this.uipl.value = "Joystick Fixo";
         }
-        if (@int == 1)
+        if (quality == 1)
         {
             this.uipl.value = "Joystick Movel";
         }

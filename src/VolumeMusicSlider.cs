@@ -7,13 +7,9 @@ public class VolumeMusicSlider : MonoBehaviour
     private float Music;
     public bool isMusic;
 
-    public VolumeMusicSlider()
-    {
-    }
-
     private void Start()
     {
-        this.uisl = base.GetComponent<UISlider>();
+        this.uisl = GetComponent<UISlider>();
         if (this.isMusic)
         {
             // With no saved key, GetFloat returns 0, so the slider starts at zero on a first run.

@@ -8,14 +8,10 @@ public class nguidreamloSEND : MonoBehaviour
     public GameObject Enviar;
     public GameObject Enviado;
 
-    public nguidreamloSEND()
-    {
-    }
-
     private void Start()
     {
-        this.cf = ((Component)Camera.main).GetComponent<CameraFollow>();
-        this.yourname = base.GetComponent<UILabel>();
+        this.cf = Camera.main.GetComponent<CameraFollow>();
+        this.yourname = GetComponent<UILabel>();
         this.dl = dreamloLeaderBoard.GetSceneDreamloLeaderboard();
     }
 
