@@ -244,7 +244,7 @@ using System;
 				// Split of waitTime: with 2, the fade starts at 1.33 s, the panel shows 0.67 s
 				// later, and the pause comes 0.4 s after that.
 				yield return new WaitForSeconds(waitTime/3*2);
-				fade.GolDaAlemanha();
+				fade.FadeToBlackAndBack();
 				yield return new WaitForSeconds(waitTime/3);
 				// -1 makes the next counted tick show 0:00.
 				seconds = -1;
@@ -259,7 +259,7 @@ using System;
 				TaNoGol = true;
 				SoundManager.PlaySFX(SoundManager.LoadFromGroup("Apito"));
 				yield return new WaitForSeconds(waitTime/3*2);
-				fade.GolDaAlemanha();
+				fade.FadeToBlackAndBack();
 				yield return new WaitForSeconds(waitTime/3);
 				seconds = -1;
 				GameOver.SetActive(true);
@@ -270,7 +270,7 @@ using System;
 			
 			IEnumerator RestartBola(float waitTime) {
 				yield return new WaitForSeconds(waitTime/3*2);
-				fade.GolDaAlemanha();
+				fade.FadeToBlackAndBack();
 				yield return new WaitForSeconds(waitTime/3);
 				// Cleared before the ball returns to the centre, so goals count again from the
 				// kickoff.

@@ -59,12 +59,12 @@ public class SceneFadeInOut : MonoBehaviour
 	/// Returns at once; the one-second wait runs as a coroutine on this behaviour and stops if its
 	/// GameObject is deactivated or destroyed.
 	/// </summary>
-	public void GolDaAlemanha()	{
+	public void FadeToBlackAndBack()	{
 		SceneBlacking = true;
 		guiTexture.enabled = true;
-		StartCoroutine(RestartBola(1.0F));
+		StartCoroutine(ClearAfter(1.0F));
 	}
-	IEnumerator RestartBola(float waitTime) {
+	IEnumerator ClearAfter(float waitTime) {
      yield return new WaitForSeconds(waitTime);
 		SceneBlacking = false;
 		SceneClearing = true;
