@@ -110,7 +110,7 @@ using System;
 			/// Clock advances only while BolaPG.BrasilTocou is set, at three real seconds per
 			/// displayed minute, so minute 45 is seconds 135 to 137.
 			/// </summary>
-			System.Collections.IEnumerator CountSeconds()
+			IEnumerator CountSeconds()
 			{
 				seconds = 0;
 				
@@ -301,8 +301,7 @@ using System;
 					}
 
 					// Moves a followSpeed*dt share of the gap per frame, e.g. 5 * 0.02 = 10%.
-					Vector3 _wantedPosition = Vector3.Lerp( transform.position, followTarget.position, followSpeed * Time.deltaTime );
-					transform.position = _wantedPosition;
+					transform.position = Vector3.Lerp( transform.position, followTarget.position, followSpeed * Time.deltaTime );
 			}
 			
 	}
